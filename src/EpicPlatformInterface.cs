@@ -111,9 +111,11 @@ namespace Calviren.Platform.EOS
             // cancel the SDK request, whose callback may still fire later.
             await UniTask.WaitWhile(() => loginInfo == null, PlayerLoopTiming.Update, cancellationToken);
 
-            // ThrowIfNotSuccess must let InvalidUser through when a continuance token was
-            // captured, otherwise the linking branch below is unreachable.
-            EpicInternalUtility.ThrowIfNotSuccess(loginInfo.Value.ResultCode);
+            // InvalidUser with a captured continuance token goes on to the linking branch below.
+            if (continuanceToken == null)
+            {
+                EpicInternalUtility.ThrowIfNotSuccess(loginInfo.Value.ResultCode);
+            }
 
             EpicAccountId resultAccountID;
             if (continuanceToken == null)
@@ -407,12 +409,10 @@ namespace Calviren.Platform.EOS
                     (ref Epic.OnlineServices.Presence.SetPresenceCallbackInfo data) =>
                     {
                         result = data;
-                        // This throw happens inside the SDK callback, not on the awaiting task, so
-                        // the caller's await still completes normally after a failed SetPresence.
-                        EpicInternalUtility.ThrowIfNotSuccess(data.ResultCode);
                     });
                     
                 await UniTask.WaitWhile(() => !result.HasValue, PlayerLoopTiming.Update, cancellationToken);
+                EpicInternalUtility.ThrowIfNotSuccess(result.Value.ResultCode);
             }
             finally
             {
@@ -433,11 +433,9 @@ namespace Calviren.Platform.EOS
                 (ref OnQueryDefinitionsCompleteCallbackInfo data) =>
                 {
                     result = data;
-                    // As with presence, a failed result throws inside the callback rather than
-                    // faulting the returned task.
-                    EpicInternalUtility.ThrowIfNotSuccess(data.ResultCode);
                 });
             await UniTask.WaitWhile(() => !result.HasValue, PlayerLoopTiming.Update, cancellationToken);
+            EpicInternalUtility.ThrowIfNotSuccess(result.Value.ResultCode);
         }
 
         public static async UniTask QueryPlayerAchievements(AchievementsInterface achievementsInterface, ProductUserId productUserId, CancellationToken cancellationToken)
@@ -452,9 +450,9 @@ namespace Calviren.Platform.EOS
                 (ref OnQueryPlayerAchievementsCompleteCallbackInfo data) =>
                 {
                     result = data;
-                    EpicInternalUtility.ThrowIfNotSuccess(data.ResultCode);
                 });
             await UniTask.WaitWhile(() => !result.HasValue, PlayerLoopTiming.Update, cancellationToken);
+            EpicInternalUtility.ThrowIfNotSuccess(result.Value.ResultCode);
         }
 
         /// <summary>
@@ -523,9 +521,9 @@ namespace Calviren.Platform.EOS
                 (ref Epic.OnlineServices.Stats.OnQueryStatsCompleteCallbackInfo data) =>
                 {
                     result = data;
-                    EpicInternalUtility.ThrowIfNotSuccess(data.ResultCode);
                 });
             await UniTask.WaitWhile(() => !result.HasValue, PlayerLoopTiming.Update, cancellationToken);
+            EpicInternalUtility.ThrowIfNotSuccess(result.Value.ResultCode);
         }
 
         private static void ValidateConnectStringOrThrow(string connectString)
