@@ -52,9 +52,7 @@ public static class EpicUtility
             Debug.LogWarning($"[EPIC] Unknown locale \"{locale}\", defaulting to English.");
             return PlatformLanguage.English;
         }
-        // HasValue was checked above, so this returns the parsed language and never the enum
-        // default.
-        return parsed.GetValueOrDefault();
+        return parsed.Value;
     }
 
     /// <summary>
